@@ -29,6 +29,7 @@ public class BrickFour:MonoBehaviour{
 		// Destroy waits until the end of the frame, so transform is still readable for the
 		// replacement.
 		GameObject brickThree = (GameObject)Instantiate (brick_3.gameObject,transform.position,transform.rotation);
+		brickThree.GetComponent<BrickThree>().SetStore(store);
 		brickThree.name = brick_3.name;
 		brickThree.transform.parent = transform.parent;
 		brickThree.transform.localScale = this.transform.localScale;

@@ -21,14 +21,12 @@ public class BrickThree:MonoBehaviour{
 	void Update(){
 	}
 
-	/// <summary>
-	/// The laser path copies the replacement without calling SetStore on it.
-	/// </summary>
 	public void OnCollisionWithLaser(){
 		CreatePower ();
 		store.GetComponent<Store> ().IncreaseScore (10);
 		Destroy (this.gameObject);
 		GameObject brickTwo = (GameObject)Instantiate (brick_2.gameObject,transform.position,transform.rotation);
+		brickTwo.GetComponent<BrickTwo>().SetStore(store);
 		brickTwo.name = brick_2.name;
 		brickTwo.transform.parent = transform.parent;
 		brickTwo.transform.localScale = this.transform.localScale;

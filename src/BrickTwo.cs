@@ -27,6 +27,7 @@ public class BrickTwo:MonoBehaviour{
 		CreatePower ();
 		Destroy (this.gameObject);
 		GameObject brickOne = (GameObject)Instantiate (brick_1.gameObject,transform.position,transform.rotation);
+		brickOne.GetComponent<BrickOne>().SetStore(store);
 		brickOne.name = brick_1.name;
 		brickOne.transform.parent = transform.parent;
 		brickOne.transform.localScale = this.transform.localScale;
@@ -39,7 +40,7 @@ public class BrickTwo:MonoBehaviour{
 			store.GetComponent<Store> ().IncreaseScore (10);
 			Destroy (this.gameObject);
 			GameObject brickOne = (GameObject)Instantiate (brick_1.gameObject,transform.position,transform.rotation);
-			// The next tier gets this store; the laser path skips this.
+			// The next tier gets this store.
 			brickOne.GetComponent<BrickOne>().SetStore(store);
 			brickOne.name = brick_1.name;
 			brickOne.transform.parent = transform.parent;

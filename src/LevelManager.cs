@@ -253,6 +253,9 @@ public class LevelManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		// Power's statics outlive a reload: a new scene starts with one ball and a short paddle.
+		Power.ballCount = 1;
+		Power.isLong = false;
 		Reset ();
 		paddle = GameObject.Find ("Paddle").GetComponent<PaddleController>();
 	
@@ -954,10 +957,11 @@ public class LevelManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Jumps to the first paid level: sets the index and brick target directly, resumes time and
-	/// starts the fade that reveals level 31.
+	/// Jumps to the first paid level: hides the level in play, sets the index and brick target
+	/// directly, resumes time and starts the fade that reveals level 31.
 	/// </summary>
 	public void SetLevelThirtyOne() {
+		GetLevel ().SetActive (false);
 		levelCount = 31;
 		Level = Level_31;
 		Time.timeScale = 1;
