@@ -126,14 +126,9 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random generator = new System.Random ();
-		static int lastSeed;
 
 		public static int seed {
-			get { return lastSeed; }
-			set {
-				lastSeed = value;
-				generator = new System.Random (value);
-			}
+			set { generator = new System.Random (value); }
 		}
 
 		// max is excluded.

@@ -62,7 +62,6 @@ namespace UnityEngine
 		static Dictionary<string, int> values;
 
 		public static string path {
-			get { return file; }
 			set {
 				file = value;
 				values = null;
@@ -89,12 +88,6 @@ namespace UnityEngine
 		{
 			Values [key] = value;
 			File.WriteAllLines (file, values.Select (p => p.Key + "\t" + p.Value));
-		}
-
-		public static void DeleteAll ()
-		{
-			values = new Dictionary<string, int> ();
-			File.Delete (file);
 		}
 	}
 

@@ -8,7 +8,7 @@ namespace com.android.iab
 {
 	public class AndroidIAB : MonoBehaviour
 	{
-		public List<string> Asked { get; } = new List<string> ();
+		public readonly List<string> Asked = new List<string> ();
 
 		public void Purchase (string sku)
 		{
