@@ -18,7 +18,7 @@ namespace UnityEngine
 
 	public static class Host
 	{
-		public const float Step = 1f / 60f;
+		const float Step = 1f / 60f;
 		internal static readonly List<GameObject> roots = new List<GameObject> ();
 		internal static readonly List<Invocation> invokes = new List<Invocation> ();
 		static readonly List<KeyValuePair<GameObject, double>> doomed = new List<KeyValuePair<GameObject, double>> ();
