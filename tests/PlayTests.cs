@@ -151,7 +151,7 @@ public class PlayTests : Game
 			NextLevel ();
 		DropPower ("BULLET", "WRAP");
 		Hit ("Power", "Paddle");
-		Assert.Equal ("WRAP", Find ("PowerName").GetComponent<UILabel> ().text);
+		Assert.Equal ("WRAP", Text ("PowerName"));
 	}
 
 	[Fact]

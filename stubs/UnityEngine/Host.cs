@@ -37,14 +37,9 @@ namespace UnityEngine
 		public static readonly List<string> Opened = new List<string> ();
 		public static bool QuitAsked;
 
-		// Starts the world afresh with build as scene 0; the next frame loads it.
+		// Starts the world afresh with build as scene 0; the next frame drops the old scene and loads it.
 		public static void Boot (Action build)
 		{
-			foreach (GameObject go in roots.ToArray ())
-				MarkGone (go);
-			roots.Clear ();
-			invokes.Clear ();
-			doomed.Clear ();
 			touches.Clear ();
 			keys.Clear ();
 			Errors.Clear ();
@@ -195,7 +190,12 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Live ()
 		{
-			return Active ().SelectMany (go => go.components.OfType<MonoBehaviour> ()).ToList ();
+			return Scripts (Active ());
+		}
+
+		static List<MonoBehaviour> Scripts (IEnumerable<GameObject> objects)
+		{
+			return objects.SelectMany (go => go.components.OfType<MonoBehaviour> ()).ToList ();
 		}
 
 		internal static void Broadcast (GameObject go, string message)
@@ -204,14 +204,14 @@ namespace UnityEngine
 				return;
 			List<GameObject> list = new List<GameObject> ();
 			Collect (go, list);
-			foreach (MonoBehaviour b in list.SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ())
+			foreach (MonoBehaviour b in Scripts (list))
 				if (b.enabled)
 					Call (b, message, null);
 		}
 
 		static void Deliver (GameObject go, string message, object arg)
 		{
-			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour> ().ToList ())
+			foreach (MonoBehaviour b in Scripts (new GameObject[] { go }))
 				Call (b, message, arg);
 		}
 
