@@ -209,6 +209,14 @@ public class PlayTests : Game
 		Hit ("laser(Clone)", "Top");
 		Touch (240f, 600f, TouchPhase.Began);
 		Assert.Equal (2, GameObject.FindGameObjectsWithTag ("Laser").Length);
+		Hit (Find ("laser(Clone)"), BrickAt (place));
+		Hit (Find ("Ball"), BrickAt (place));
+		Assert.Null (BrickAt (place));
+		place = Where ("brick_3");
+		Hit (Find ("laser(Clone)"), BrickAt (place));
+		Hit (Find ("Ball"), BrickAt (place));
+		Assert.Equal ("brick_1", BrickAt (place).name);
+		Assert.Equal ("120", Text ("ScoreLable"));
 		Assert.Empty (Host.Errors);
 	}
 
