@@ -219,6 +219,8 @@ public class PaddleController : MonoBehaviour {
 			if(magnate == false){
 				SetDirectionOfBall(col.rigidbody);
 			}else{
+				// The ball that hit is the one caught, held and later launched.
+				ball = col.gameObject.transform;
 				ApplyMagneticPower();
 			}
 		}

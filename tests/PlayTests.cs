@@ -139,15 +139,22 @@ public class PlayTests : Game
 		Assert.Equal (2f, Velocity ("Ball").magnitude, 3);
 		Wait (30f);
 		Assert.Equal (3f, Velocity ("Ball").magnitude, 3);
-		TakePower ("CATCH");
+		TakePower ("MULTI");
+		// CATCH is taken in the frame in which an extra ball meets the paddle: that ball is held.
+		DropPower ("CATCH");
+		Host.Contact (Find ("Power"), Find ("Paddle"));
+		Host.Contact (GameObject.FindGameObjectsWithTag ("ball") [1], Find ("Paddle"));
+		Host.Frame ();
+		Assert.Equal (3f, Velocity ("Ball").magnitude, 3);
 		Place ("Ball", 0f, -3.8f);
 		Hit ("Ball", "Paddle");
 		Assert.Equal (Vector2.zero, Velocity ("Ball"));
+		NextLevel ();
 		DropPower ("LIFE");
 		Hit ("Power", "Base");
 		Assert.False (Active ("Power"));
 		Assert.Equal ("3", Text ("LifeLable"));
-		for (int level = 1; level < 21; level++)
+		for (int level = 2; level < 21; level++)
 			NextLevel ();
 		DropPower ("BULLET", "WRAP");
 		Hit ("Power", "Paddle");
