@@ -253,9 +253,11 @@ public class LevelManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Power's statics outlive a reload: a new scene starts with one ball and a short paddle.
+		// Power's statics outlive a reload: a new scene starts with one ball, a short paddle and
+		// no slow power.
 		Power.ballCount = 1;
 		Power.isLong = false;
+		Power.isSlow = false;
 		Reset ();
 		paddle = GameObject.Find ("Paddle").GetComponent<PaddleController>();
 	

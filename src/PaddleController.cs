@@ -342,6 +342,7 @@ public class PaddleController : MonoBehaviour {
 			arr [i].rigidbody2D.velocity = arr [i].rigidbody2D.velocity.normalized * 3;
 			arr[i].GetComponent<BallController>().SetSpeed(3);
 		}
+		Power.isSlow = false;
 	}
 	
 	public void ApplyFastSpeedToBalls(){

@@ -90,7 +90,6 @@ public class Power : MonoBehaviour {
 			break;
 		case SLOW:
 			powerText.SetText("SLOW");
-			isSlow = true;
 			break;
 		case GUN:
 			powerText.SetText("BULLET");
@@ -201,6 +200,7 @@ public class Power : MonoBehaviour {
 		// after 30 seconds.
 		ball.rigidbody2D.velocity = ball.rigidbody2D.velocity.normalized * 2;
 		b.SetSpeed(2);
+		isSlow = true;
 		paddle.GetComponent<PaddleController>().ApplyFastSpeedToBalls();
 	}
 	
