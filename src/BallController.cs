@@ -129,10 +129,10 @@ public class BallController:MonoBehaviour{
 			transform.position = new Vector3(paddle.position.x,paddle.position.y+0.1f,transform.position.z);
 			speed = 0f;
 			gameObject.rigidbody2D.velocity = new Vector2(0f,0f);
-			((Transform)paddle).GetComponent<PaddleController>().SetIsCollideWithSlider(true);
-			((Transform)paddle).GetComponent<PaddleController>().SetBall(((Transform)transform));
+			paddle.GetComponent<PaddleController>().SetIsCollideWithSlider(true);
+			paddle.GetComponent<PaddleController>().SetBall(transform);
 			Sprite sp = Resources.Load("paddle gun",typeof(Sprite)) as Sprite;
-			((Transform)paddle).GetComponentInChildren<SpriteRenderer>().sprite = sp;
+			paddle.GetComponentInChildren<SpriteRenderer>().sprite = sp;
 			levelManager.GetComponent<LevelManager>().RemoveAllPower(paddle);
 		}
 	}

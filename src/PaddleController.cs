@@ -297,7 +297,7 @@ public class PaddleController : MonoBehaviour {
 	}
 	
 	private void ChangePaddleImage(){
-		transform.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load<Sprite>("paddle");
+		transform.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("paddle");
 	}
 
 	public int GetBulletCount(){

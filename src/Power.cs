@@ -189,7 +189,7 @@ public class Power : MonoBehaviour {
 			// The limits move in by the same 0.1 that RemovePaddleLong moves them back out.
 			left.transform.position = new Vector3(left.transform.position.x + change, left.transform.position.y, left.transform.position.z);
 			right.transform.position = new Vector3(right.transform.position.x - change, right.transform.position.y, right.transform.position.z);
-			Sprite sprite = (Sprite) Resources.Load<Sprite> ("paddle long");
+			Sprite sprite = Resources.Load<Sprite> ("paddle long");
 			paddle.GetComponentInChildren<SpriteRenderer> ().sprite = sprite;
 		}
 	}
@@ -205,7 +205,7 @@ public class Power : MonoBehaviour {
 	}
 	
 	private void ApplyGunPower(GameObject slider){
-		Sprite sprite = (Sprite)Resources.Load<Sprite>("paddle gun");
+		Sprite sprite = Resources.Load<Sprite>("paddle gun");
 		slider.GetComponentInChildren<SpriteRenderer>().sprite = sprite;
 		slider.GetComponent<PaddleController>().SetFire(3);
 	}
@@ -232,7 +232,7 @@ public class Power : MonoBehaviour {
 	}
 	
 	private void ApplyLaserPower(GameObject slider){
-		Sprite sprite = (Sprite) Resources.Load<Sprite> ("paddle laser");
+		Sprite sprite = Resources.Load<Sprite> ("paddle laser");
 		slider.GetComponentInChildren<SpriteRenderer> ().sprite = sprite;
 		slider.GetComponent<PaddleController>().SetLaserEnable(true);
 	}
@@ -274,7 +274,7 @@ public class Power : MonoBehaviour {
 	}
 
 	private void RemoveGunPower() {
-		Sprite sprite = (Sprite)Resources.Load<Sprite>("paddle");
+		Sprite sprite = Resources.Load<Sprite>("paddle");
 		paddle.GetComponentInChildren<SpriteRenderer>().sprite = sprite;
 		paddle.GetComponent<PaddleController>().SetFire(0);
 	}
@@ -330,7 +330,7 @@ public class Power : MonoBehaviour {
 		paddle.GetComponent<PaddleController>().SetShootBullet(true);
 		paddle.GetComponent<PaddleController>().SetShootLaser(true);
 		
-		Sprite sprite = (Sprite)Resources.Load<Sprite>("paddle");
+		Sprite sprite = Resources.Load<Sprite>("paddle");
 		paddle.GetComponentInChildren<SpriteRenderer>().sprite = sprite;
 	}
 	
