@@ -37,8 +37,7 @@ public class BallController:MonoBehaviour{
 		// Only tops up a slow ball; a faster one is left alone, so speed is a floor, not a fixed
 		// value.
 		if (rigidbody2D.velocity.magnitude < speed) {
-			Vector2 tempVel = rigidbody2D.velocity.normalized;
-			rigidbody2D.velocity = tempVel * speed;
+			rigidbody2D.velocity = rigidbody2D.velocity.normalized * speed;
 		}
 
 	}
@@ -131,8 +130,7 @@ public class BallController:MonoBehaviour{
 			gameObject.rigidbody2D.velocity = new Vector2(0f,0f);
 			paddle.GetComponent<PaddleController>().SetIsCollideWithSlider(true);
 			paddle.GetComponent<PaddleController>().SetBall(transform);
-			Sprite sp = Resources.Load("paddle gun",typeof(Sprite)) as Sprite;
-			paddle.GetComponentInChildren<SpriteRenderer>().sprite = sp;
+			paddle.GetComponentInChildren<SpriteRenderer>().sprite = Resources.Load("paddle gun",typeof(Sprite)) as Sprite;
 			levelManager.GetComponent<LevelManager>().RemoveAllPower(paddle);
 		}
 	}

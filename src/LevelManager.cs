@@ -477,8 +477,7 @@ public class LevelManager : MonoBehaviour {
 	/// or wrap.
 	/// </summary>
 	public void RemoveAllPower(Transform paddle) {
-		Sprite xSprite = Resources.Load<Sprite>("paddle");
-		paddle.GetComponentInChildren<SpriteRenderer>().sprite = xSprite;	
+		paddle.GetComponentInChildren<SpriteRenderer>().sprite = Resources.Load<Sprite>("paddle");
 		paddle.GetComponent<PaddleController>().SetDirection(1);
 		paddle.GetComponent<PaddleController>().SetFire(0);
 		paddle.GetComponent<PaddleController>().SetIsCollideWithSlider(true);

@@ -189,24 +189,21 @@ public class Power : MonoBehaviour {
 			// The limits move in by the same 0.1 that RemovePaddleLong moves them back out.
 			left.transform.position = new Vector3(left.transform.position.x + change, left.transform.position.y, left.transform.position.z);
 			right.transform.position = new Vector3(right.transform.position.x - change, right.transform.position.y, right.transform.position.z);
-			Sprite sprite = Resources.Load<Sprite> ("paddle long");
-			paddle.GetComponentInChildren<SpriteRenderer> ().sprite = sprite;
+			paddle.GetComponentInChildren<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("paddle long");
 		}
 	}
 	
 	private void ApplySlowPower(){ 
-		BallController b = ball.GetComponent<BallController>();
 		// Slow keeps the direction and sets the speed to 2; PaddleController sets it back to 3
 		// after 30 seconds.
 		ball.rigidbody2D.velocity = ball.rigidbody2D.velocity.normalized * 2;
-		b.SetSpeed(2);
+		ball.GetComponent<BallController>().SetSpeed(2);
 		isSlow = true;
 		paddle.GetComponent<PaddleController>().ApplyFastSpeedToBalls();
 	}
 	
 	private void ApplyGunPower(GameObject slider){
-		Sprite sprite = Resources.Load<Sprite>("paddle gun");
-		slider.GetComponentInChildren<SpriteRenderer>().sprite = sprite;
+		slider.GetComponentInChildren<SpriteRenderer>().sprite = Resources.Load<Sprite>("paddle gun");
 		slider.GetComponent<PaddleController>().SetFire(3);
 	}
 	
@@ -232,8 +229,7 @@ public class Power : MonoBehaviour {
 	}
 	
 	private void ApplyLaserPower(GameObject slider){
-		Sprite sprite = Resources.Load<Sprite> ("paddle laser");
-		slider.GetComponentInChildren<SpriteRenderer> ().sprite = sprite;
+		slider.GetComponentInChildren<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("paddle laser");
 		slider.GetComponent<PaddleController>().SetLaserEnable(true);
 	}
 	
@@ -263,10 +259,8 @@ public class Power : MonoBehaviour {
 	}
 
 	private void RemoveSlowPower(){ 
-		BallController b = ball.GetComponent<BallController>();
-
 		ball.rigidbody2D.velocity = ball.rigidbody2D.velocity.normalized * 3;
-		b.SetSpeed(3);
+		ball.GetComponent<BallController>().SetSpeed(3);
 	}
 	
 	private void RemoveFlipPower(){
@@ -274,8 +268,7 @@ public class Power : MonoBehaviour {
 	}
 
 	private void RemoveGunPower() {
-		Sprite sprite = Resources.Load<Sprite>("paddle");
-		paddle.GetComponentInChildren<SpriteRenderer>().sprite = sprite;
+		paddle.GetComponentInChildren<SpriteRenderer>().sprite = Resources.Load<Sprite>("paddle");
 		paddle.GetComponent<PaddleController>().SetFire(0);
 	}
 
@@ -330,8 +323,7 @@ public class Power : MonoBehaviour {
 		paddle.GetComponent<PaddleController>().SetShootBullet(true);
 		paddle.GetComponent<PaddleController>().SetShootLaser(true);
 		
-		Sprite sprite = Resources.Load<Sprite>("paddle");
-		paddle.GetComponentInChildren<SpriteRenderer>().sprite = sprite;
+		paddle.GetComponentInChildren<SpriteRenderer>().sprite = Resources.Load<Sprite>("paddle");
 	}
 	
 	public void SetStore(GameObject store){
