@@ -367,7 +367,7 @@ public class LevelManager : MonoBehaviour {
 
 		// Past level 100 the run ends here, before bricksDestroyed is reset or GetLevel is called
 		// with an index that returns null.
-		if(levelCount == 101) {
+		if(levelCount == MAX_LEVEL + 1) {
 			Time.timeScale = 0;
 			GameFinishPopup.SetActive(true);
 			return;

@@ -60,7 +60,7 @@ public class PausePopupScript : MonoBehaviour {
 		isPause = false;
 		GameOverScript.isGameOver = false;
 		// Each return home adds one to the count used for the rate prompt.
-		PlayerPrefs.SetInt("RateUs", PlayerPrefs.GetInt("RateUs", 0) + 1);
+		PlayerPrefs.SetInt(GameOverScript.RATE_US_KEY, PlayerPrefs.GetInt(GameOverScript.RATE_US_KEY, 0) + 1);
 		GameOverScript.isBackToHomeScreen = true;
 	}
 

@@ -51,7 +51,7 @@ public class Power : MonoBehaviour {
 	
 	private void SetPower(){
 		// The upper bound is exclusive, so values run from 1 to 9, one for each power constant.
-		power = UnityEngine.Random.Range(1, 10);
+		power = UnityEngine.Random.Range(PADDLE_LONGER, WRAP + 1);
 		// On these levels the bullet power is never given; the roll is repeated until another
 		// power comes up.
 		if(levelCount == 50 || levelCount == 34
