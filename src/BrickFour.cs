@@ -51,7 +51,7 @@ public class BrickFour:MonoBehaviour{
 		CreatePower ();
 	}
 
-	void GenratePower(){
+	void GeneratePower(){
 		GameObject p = (GameObject)Instantiate (power, transform.position, Quaternion.identity);
 		p.GetComponent<Power> ().SetStore (store);
 		p.name = "Power";
@@ -65,7 +65,7 @@ public class BrickFour:MonoBehaviour{
 	public void CreatePower(){
 		if (isPowerActive) {
 			isPowerActive = false;
-			GenratePower ();
+			GeneratePower ();
 		}
 	}
 }

@@ -32,7 +32,7 @@ public class BrickOne:MonoBehaviour{
 		// Runs for any collision, so even a non-ball contact can release the power-up.
 		CreatePower ();
 	}
-	void GenratePower(){
+	void GeneratePower(){
 		GameObject p = (GameObject)Instantiate (power, transform.position, Quaternion.identity);
 		p.GetComponent<Power> ().SetStore (store);
 		p.name = "Power";
@@ -51,7 +51,7 @@ public class BrickOne:MonoBehaviour{
 	public void CreatePower(){
 		if (isPowerActive) {
 			isPowerActive = false;
-			GenratePower ();
+			GeneratePower ();
 		}
 	}
 

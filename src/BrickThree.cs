@@ -50,7 +50,7 @@ public class BrickThree:MonoBehaviour{
 		CreatePower ();
 	}
 
-	void GenratePower(){
+	void GeneratePower(){
 		GameObject p = (GameObject)Instantiate (power, transform.position, Quaternion.identity);
 		p.GetComponent<Power> ().SetStore (store);
 		p.name = "Power";
@@ -61,7 +61,7 @@ public class BrickThree:MonoBehaviour{
 	public void CreatePower(){
 		if (isPowerActive) {
 			isPowerActive = false;
-			GenratePower ();
+			GeneratePower ();
 		}
 	}
 	public void SetStore(GameObject store){

@@ -49,7 +49,7 @@ public class BrickTwo:MonoBehaviour{
 		// Runs for any collision, ball or not.
 		CreatePower ();
 	}
-	void GenratePower(){
+	void GeneratePower(){
 		GameObject p = (GameObject)Instantiate (power, transform.position, Quaternion.identity);
 		p.GetComponent<Power> ().SetStore (store);
 		p.name = "Power";
@@ -60,7 +60,7 @@ public class BrickTwo:MonoBehaviour{
 	public void CreatePower(){
 		if (isPowerActive) {
 			isPowerActive = false;
-			GenratePower ();
+			GeneratePower ();
 		}
 	}
 	public void SetStore(GameObject store){

@@ -23,7 +23,7 @@ public class BulletController : MonoBehaviour
 		// stepping down.
 		if (col.name.Contains ("brick")) {
 			GameObject.FindGameObjectWithTag ("ball").GetComponent<BallController> ().PlayBrickBreakSound ();
-			GenrtatePower (col.gameObject);
+			GeneratePower (col.gameObject);
 			Destroy (col.gameObject);
 			Destroy (this.gameObject);
 			// brick_5 gives no score and no level notification.
@@ -40,15 +40,15 @@ public class BulletController : MonoBehaviour
 	/// <summary>
 	/// Other brick names drop no power-up.
 	/// </summary>
-	void GenrtatePower(GameObject gameObject){
-		if(gameObject.name=="brick_1"){
-			gameObject.GetComponent<BrickOne>().CreatePower();
-		}else if(gameObject.name=="brick_2"){
-			gameObject.GetComponent<BrickTwo>().CreatePower();
-		}else if(gameObject.name=="brick_3"){
-			gameObject.GetComponent<BrickThree>().CreatePower();
-		}else if(gameObject.name=="brick_4"){
-			gameObject.GetComponent<BrickFour>().CreatePower();
+	void GeneratePower(GameObject brick){
+		if(brick.name=="brick_1"){
+			brick.GetComponent<BrickOne>().CreatePower();
+		}else if(brick.name=="brick_2"){
+			brick.GetComponent<BrickTwo>().CreatePower();
+		}else if(brick.name=="brick_3"){
+			brick.GetComponent<BrickThree>().CreatePower();
+		}else if(brick.name=="brick_4"){
+			brick.GetComponent<BrickFour>().CreatePower();
 		}
 	}
 }

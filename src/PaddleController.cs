@@ -17,10 +17,10 @@ public class PaddleController : MonoBehaviour {
 	public Transform bullet;
 	public Transform laser;
 	private int count;
-	private bool magnate;
+	private bool magnet;
 	private bool isCollideWithSlider;
 	private bool touchDown;
-	private float d;
+	private float catchOffset;
 	private float angle;
 	private Vector3 unitNormal;
 	private bool isLaserEnabled;
@@ -80,8 +80,8 @@ public class PaddleController : MonoBehaviour {
 		}
 		// This test uses ||, so input is only skipped when the game is both over and paused.
 		if(GameOverScript.isGameOver == false || PausePopupScript.isPause == false){ 
-			Touch[]	 tocuseArray = Input.touches;
-			if(tocuseArray.Length == 0){
+			Touch[] touches = Input.touches;
+			if(touches.Length == 0){
 				if(isCollideWithSlider){
 					LineRenderer p = GetComponent<LineRenderer>();
 					p.useWorldSpace = true;
@@ -93,7 +93,7 @@ public class PaddleController : MonoBehaviour {
 				}
 			}else{
 
-				Touch firstTouch = tocuseArray[0];
+				Touch firstTouch = touches[0];
 				crntPos = camera.ScreenToWorldPoint(firstTouch.position);
 	
 				if(isCollideWithSlider == false){ 
@@ -214,7 +214,7 @@ public class PaddleController : MonoBehaviour {
 				}
 			}
 			
-			if(magnate == false){
+			if(magnet == false){
 				SetDirectionOfBall(col.rigidbody);
 			}else{
 				// The ball that hit is the one caught, held and later launched.
@@ -271,12 +271,12 @@ public class PaddleController : MonoBehaviour {
 		ball.rigidbody2D.velocity = new Vector2(0, 0);
 		ball.GetComponent<BallController>().SetSpeed(0);
 		isCollideWithSlider = true;
-		// d holds the ball's x offset from the paddle centre when it is caught.
-		d = ball.position.x - transform.position.x;
+		// The ball's x offset from the paddle centre when it is caught.
+		catchOffset = ball.position.x - transform.position.x;
 	}
 	
-	public void SetMagnet(bool magnate){
-		this.magnate = magnate;
+	public void SetMagnet(bool magnet){
+		this.magnet = magnet;
 	}
 	
 	public void SetLaserEnable(bool laserEnable){

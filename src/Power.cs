@@ -10,7 +10,7 @@ public class Power : MonoBehaviour {
 	private const int SLOW = 2;
 	private const int GUN = 3;
 	private const int MULTI = 4;
-	private const int MAGNATE = 5;
+	private const int MAGNET = 5;
 	private const int LIFE = 6;
 	private const int LASER = 7;
 	private const int FLIP = 8;
@@ -96,7 +96,7 @@ public class Power : MonoBehaviour {
 		case MULTI:
 			powerText.SetText("MULTI");
 			break;
-		case MAGNATE:
+		case MAGNET:
 			powerText.SetText("CATCH");
 			break;
 		case LIFE:
@@ -144,11 +144,11 @@ public class Power : MonoBehaviour {
 				RemoveAllPowers();
 				ApplyMultiPower();
 				break;
-			case MAGNATE:
+			case MAGNET:
 				IsMulti = false;
 				powerText.SetText("CATCH");
 				RemoveAllPowers();
-				ApplyMagnatePower(slider);
+				ApplyMagnetPower(slider);
 				break;
 			case LIFE:
 				// Life is the only power that keeps the powers already active.
@@ -219,7 +219,7 @@ public class Power : MonoBehaviour {
 		}
 	}
 	
-	private void ApplyMagnatePower(GameObject slider){
+	private void ApplyMagnetPower(GameObject slider){
 		slider.GetComponent<PaddleController>().SetMagnet(true);
 	}
 	
